@@ -106,10 +106,10 @@ namespace SyveTec
 
                     string sentence = anecs;
                     string[] words = sentence.Split(delimiters);
-                    queryString += "[url_descriptor]" + collation + " LIKE " + addLikeParameter(sqlCommand, "% " + words[0]) + " " +
-                                       chosenQuery + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, words[0] + " %") + " " +
-                                       chosenQuery + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, words[0]) + " " +
-                                       chosenQuery + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, "% " + words[0] + " %");
+                    queryString += "([url_descriptor]" + collation + " LIKE " + addLikeParameter(sqlCommand, "% " + words[0]) + " " +
+                                       or + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, words[0] + " %") + " " +
+                                       or + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, words[0]) + " " +
+                                       or + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, "% " + words[0] + " %") + ")";
                     if (anecs != ANECS.Last())
                     {
                         queryString += " " + chosenQuery + " ";
@@ -146,6 +146,7 @@ namespace SyveTec
             lboxCS.Items.Clear();
             lboxNECS.Items.Clear();
             lboxANECS.Items.Clear();
+            lboxRS.Items.Clear();
         }
 
         private List<string> processSentences()
@@ -260,6 +261,7 @@ namespace SyveTec
             //StartRowIndex : The index of the first row to return. By default, the index is 0.
             //MaximumRows: The maximum number of rows to return to the client. 
             DataPager.SetPageProperties(e.StartRowIndex, e.MaximumRows, false);
+            resetLabelsAndLists();
 
             //gets ANECS and processes it as a result again
             ANETCSSRS = processSentences();
