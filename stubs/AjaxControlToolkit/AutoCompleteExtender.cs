@@ -45,7 +45,7 @@ namespace AjaxControlToolkit
         {
             base.OnPreRender(e);
             Page.ClientScript.RegisterClientScriptBlock(typeof(AutoCompleteExtender), "script", Script, true);
-            Page.ClientScript.RegisterStartupScript(GetType(), ClientID, string.Format("autoCompleteExtender({0}, {1}, {2}, {3});",
+            Page.ClientScript.RegisterStartupScript(typeof(AutoCompleteExtender), ClientID, string.Format("autoCompleteExtender({0}, {1}, {2}, {3});",
                 HttpUtility.JavaScriptStringEncode(NamingContainer.FindControl(TargetControlID).ClientID, true),
                 HttpUtility.JavaScriptStringEncode(ResolveUrl(ServicePath) + "/" + ServiceMethod, true),
                 MinimumPrefixLength, CompletionSetCount), true);

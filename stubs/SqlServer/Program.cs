@@ -45,7 +45,7 @@ void Serve(TcpClient client)
             else if (type == 0x01)
             {
                 int headers = BitConverter.ToInt32(message, 0);
-                Run(reply, Text(message, headers, (message.Length - headers) / 2), new List<(string, string?)>(), false);
+                Run(reply, Text(message, headers, (message.Length - headers) / 2), [], false);
             }
             else if (type == 0x03)
                 Rpc(reply, message);
@@ -54,7 +54,7 @@ void Serve(TcpClient client)
             Send(stream, ((MemoryStream)reply.BaseStream).ToArray());
         }
     }
-    catch (Exception e) when (e is IOException || e is EndOfStreamException)
+    catch (IOException)
     {
     }
 }
@@ -111,16 +111,19 @@ void Rpc(BinaryWriter w, byte[] m)
         int size = BitConverter.ToUInt16(m, p);
         p += 7;
         string? value = null;
-        if (size == 0xFFFF && BitConverter.ToUInt64(m, p) != ulong.MaxValue)
+        if (size == 0xFFFF)
         {
-            var chunks = new MemoryStream();
-            for (p += 8; BitConverter.ToInt32(m, p) > 0; p += 4 + BitConverter.ToInt32(m, p))
-                chunks.Write(m, p + 4, BitConverter.ToInt32(m, p));
-            value = Encoding.Unicode.GetString(chunks.ToArray());
-            p += 4;
-        }
-        else if (size == 0xFFFF)
+            bool isNull = BitConverter.ToUInt64(m, p) == ulong.MaxValue;
             p += 8;
+            if (!isNull)
+            {
+                var chunks = new MemoryStream();
+                for (; BitConverter.ToInt32(m, p) > 0; p += 4 + BitConverter.ToInt32(m, p))
+                    chunks.Write(m, p + 4, BitConverter.ToInt32(m, p));
+                value = Encoding.Unicode.GetString(chunks.ToArray());
+                p += 4;
+            }
+        }
         else
         {
             int length = BitConverter.ToUInt16(m, p);

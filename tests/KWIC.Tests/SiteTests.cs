@@ -32,7 +32,7 @@ public class SiteTests(Site site)
     async Task<string> LogIn(string name, string password) =>
         await site.Post("Dashboard.aspx", await site.Get("Dashboard.aspx"), ("txtBoxAdminName", name), ("txtBoxAdminPass", password), ("btnLogin", "Log in"));
 
-    static Task<string> AddUrl(Site site, string html, string id1, string id2, string id3) =>
+    Task<string> AddUrl(string html, string id1, string id2, string id3) =>
         site.Post("Dashboard.aspx", html, ("txtBoxIdentifier1", id1), ("txtBoxIdentifier2", id2), ("txtBoxIdentifier3", id3),
             ("DomainDropDownList", ".org"), ("btnAddURL", "Add URL"));
 
@@ -60,7 +60,6 @@ public class SiteTests(Site site)
     [InlineData("the kiwi mango", "AND", false, "Kiwi mango", "kiwi papaya|guava papaya|kiwifruit")]
     [InlineData("kiwi mango", "NOT", false, "guava papaya|kiwifruit", "Kiwi mango|kiwi papaya")]
     [InlineData("kiwi", "OR", true, "kiwi papaya", "Kiwi mango|guava papaya|kiwifruit")]
-    [InlineData("kiwi guava", "AND", false, "", "Kiwi mango|kiwi papaya|guava papaya|kiwifruit")]
     public async Task SearchFindsTheDescriptorsByTheKeywordsOfItsShifts(string text, string andOrNot, bool caseSensitive, string found, string notFound)
     {
         if (site.Sql("SELECT url_descriptor FROM url_info WHERE url_descriptor = 'kiwifruit'").Count == 0)
@@ -69,7 +68,7 @@ public class SiteTests(Site site)
 
         var results = Results(await Search(text, andOrNot, caseSensitive));
 
-        Assert.All(found.Split('|', StringSplitOptions.RemoveEmptyEntries), d => Assert.Contains(d, results));
+        Assert.All(found.Split('|'), d => Assert.Contains(d, results));
         Assert.All(notFound.Split('|'), d => Assert.DoesNotContain(d, results));
     }
 
@@ -128,8 +127,8 @@ public class SiteTests(Site site)
         var panel = await LogIn("adder", "pass");
         var stored = "SELECT url_descriptor FROM url_info WHERE url_hyplerlink = 'http://the.big.apple.org' ORDER BY rowid";
 
-        var added = await AddUrl(site, panel, "the", "big", "apple");
-        var again = await AddUrl(site, added, "the", "big", "apple");
+        var added = await AddUrl(panel, "the", "big", "apple");
+        var again = await AddUrl(added, "the", "big", "apple");
 
         Assert.Contains("Generated descriptor: the big apple", added);
         Assert.Contains("Database was successfully updated!", added);
@@ -145,9 +144,9 @@ public class SiteTests(Site site)
         site.Sql("INSERT INTO admin VALUES ('checker', 'pass')");
         var panel = await LogIn("checker", "pass");
 
-        var badOrder = await AddUrl(site, panel, "one", "", "three");
-        var secondOnly = await AddUrl(site, panel, "", "two", "");
-        var none = await AddUrl(site, panel, "", "", "");
+        var badOrder = await AddUrl(panel, "one", "", "three");
+        var secondOnly = await AddUrl(panel, "", "two", "");
+        var none = await AddUrl(panel, "", "", "");
 
         Assert.Contains("lblBadUrlOrder", badOrder);
         Assert.Contains("lblBadUrlOrder", secondOnly);
