@@ -6,5 +6,5 @@ CREATE TABLE url_info (
 
 CREATE TABLE admin (
     admin_name nvarchar(50) NOT NULL,
-    admin_password nvarchar(50) NOT NULL
+    admin_password nvarchar(100) NOT NULL
 );

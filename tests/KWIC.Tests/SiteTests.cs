@@ -1,4 +1,5 @@
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -27,6 +28,12 @@ public class SiteTests(Site site)
         var json = "{\"prefixText\":\"" + prefix + "\",\"count\":10}";
         var response = await site.Client.PostAsync("AutoComplete.asmx/GetCompletionList", new StringContent(json, Encoding.UTF8, "application/json"));
         return await response.Content.ReadAsStringAsync();
+    }
+
+    static string Hashed(string password)
+    {
+        var salt = RandomNumberGenerator.GetBytes(16);
+        return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(Rfc2898DeriveBytes.Pbkdf2(password, salt, 100000, HashAlgorithmName.SHA256, 32));
     }
 
     async Task<string> LogIn(string name, string password) =>
@@ -109,21 +116,23 @@ public class SiteTests(Site site)
     [Fact]
     public async Task AdminLogInShowsTheDataEntryPanelOnlyForAStoredAdmin()
     {
-        site.Sql("INSERT INTO admin VALUES ('keeper', 'right')");
+        site.Sql($"INSERT INTO admin VALUES ('keeper', '{Hashed("right")}')");
 
         var passed = await LogIn("keeper", "right");
         var failed = await LogIn("keeper", "wrong");
+        var storedText = await LogIn("keeper", site.Sql("SELECT admin_password FROM admin WHERE admin_name = 'keeper'")[0]);
 
         Assert.Contains("DataEntryPanel", passed);
         Assert.DoesNotContain("lblUserNotExistsError", passed);
         Assert.DoesNotContain("DataEntryPanel", failed);
         Assert.Contains("No admin has that name and password.", failed);
+        Assert.Contains("No admin has that name and password.", storedText);
     }
 
     [Fact]
     public async Task AddedUrlStoresItsNoiseFreeShiftsOnce()
     {
-        site.Sql("INSERT INTO admin VALUES ('adder', 'pass')");
+        site.Sql($"INSERT INTO admin VALUES ('adder', '{Hashed("pass")}')");
         var panel = await LogIn("adder", "pass");
         var stored = "SELECT url_descriptor FROM url_info WHERE url_hyplerlink = 'http://the.big.apple.org' ORDER BY rowid";
 
@@ -141,7 +150,7 @@ public class SiteTests(Site site)
     [Fact]
     public async Task AddUrlRefusesIdentifiersOutOfOrderOrMissing()
     {
-        site.Sql("INSERT INTO admin VALUES ('checker', 'pass')");
+        site.Sql($"INSERT INTO admin VALUES ('checker', '{Hashed("pass")}')");
         var panel = await LogIn("checker", "pass");
 
         var badOrder = await AddUrl(panel, "one", "", "three");

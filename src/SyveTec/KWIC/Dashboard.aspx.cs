@@ -8,6 +8,7 @@ using KWIC;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using System.Security.Cryptography;
 
 namespace SyveTec
 {
@@ -196,6 +197,14 @@ namespace SyveTec
             lblSentence.Text = "Generated descriptor: " + s;
         }
 
+        //admin_password holds "salt:hash", both base64: the PBKDF2-SHA256 hash (100000 rounds, 32 bytes) of the password with that salt
+        private bool passwordMatches(string password, string storedPassword)
+        {
+            string[] saltAndHash = storedPassword.Split(':');
+            Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, Convert.FromBase64String(saltAndHash[0]), 100000, HashAlgorithmName.SHA256);
+            return Convert.ToBase64String(pbkdf2.GetBytes(32)) == saltAndHash[1];
+        }
+
         protected void btnLogin_Click(object sender, EventArgs e)
         {
             lblUserNotExistsError.Visible = false;
@@ -208,17 +217,16 @@ namespace SyveTec
                 DataTable dataTable = new DataTable();
                 SqlConnection sqlConnection = new SqlConnection(connectionString);
 
-                string queryString = "SELECT admin_name, admin_password FROM admin WHERE (admin_name = @adminName AND admin_password = @adminPassword)";
+                string queryString = "SELECT admin_name, admin_password FROM admin WHERE (admin_name = @adminName)";
                 sqlCommand.CommandText = queryString;
                 sqlCommand.Parameters.AddWithValue("@adminName", txtBoxAdminName.Text);
-                sqlCommand.Parameters.AddWithValue("@adminPassword", txtBoxAdminPass.Text);
                 sqlCommand.Connection = sqlConnection;
                 sqlConnection.Open();
 
                 SqlDataAdapter da = new SqlDataAdapter(sqlCommand);
                 da.Fill(dataTable);
-                //check to see if login and password is has 1 row
-                if (dataTable.Rows.Count == 1)
+                //check to see if login has 1 row and its stored hash matches the password
+                if (dataTable.Rows.Count == 1 && passwordMatches(txtBoxAdminPass.Text, dataTable.Rows[0]["admin_password"].ToString()))
                 {
                     DataEntryPanel.Visible = true;
                 }
