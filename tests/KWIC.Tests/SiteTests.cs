@@ -116,11 +116,12 @@ public class SiteTests(Site site)
     [Fact]
     public async Task AdminLogInShowsTheDataEntryPanelOnlyForAStoredAdmin()
     {
-        site.Sql($"INSERT INTO admin VALUES ('keeper', '{Hashed("right")}')");
+        var stored = Hashed("right");
+        site.Sql($"INSERT INTO admin VALUES ('keeper', '{stored}')");
 
         var passed = await LogIn("keeper", "right");
         var failed = await LogIn("keeper", "wrong");
-        var storedText = await LogIn("keeper", site.Sql("SELECT admin_password FROM admin WHERE admin_name = 'keeper'")[0]);
+        var storedText = await LogIn("keeper", stored);
 
         Assert.Contains("DataEntryPanel", passed);
         Assert.DoesNotContain("lblUserNotExistsError", passed);
