@@ -104,8 +104,7 @@ namespace SyveTec
                 {
                     //build query string from array
 
-                    string sentence = anecs;
-                    string[] words = sentence.Split(delimiters);
+                    string[] words = anecs.Split(delimiters);
                     queryString += "([url_descriptor]" + collation + " LIKE " + addLikeParameter(sqlCommand, "% " + words[0]) + " " +
                                        or + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, words[0] + " %") + " " +
                                        or + " [url_descriptor] " + collation + " LIKE " + addLikeParameter(sqlCommand, words[0]) + " " +
@@ -126,8 +125,7 @@ namespace SyveTec
                 {
                     //WHERE [url_descriptor] NOT LIKE '% world wide web consortium'
                     //build query string from array
-                    string sentence = anecs;
-                    string[] words = sentence.Split(delimiters);
+                    string[] words = anecs.Split(delimiters);
                     queryString += "[url_descriptor]" + collation + " NOT LIKE " + addLikeParameter(sqlCommand, "% " + words[0]) + " AND [url_descriptor] " + collation + " NOT LIKE " + addLikeParameter(sqlCommand, words[0] + " %") + " AND [url_descriptor] " + collation + " NOT LIKE " + addLikeParameter(sqlCommand, words[0]) + " AND [url_descriptor]" + collation + " NOT LIKE " + addLikeParameter(sqlCommand, "% " + words[0] + " %");
                     if (anecs != ANECS.Last())
                     {
