@@ -22,11 +22,9 @@ namespace KWIC
             for (int sentenceIndex = 0; sentenceIndex < trimmedSentences.Count(); sentenceIndex++)
             {
 
-                string sentenceTerm;
-                foreach (string sentence in trimmedSentences[sentenceIndex].Split((char[])null))
+                foreach (string word in trimmedSentences[sentenceIndex].Split((char[])null))
                 {
-                    sentenceTerm = sentence;
-                    q.Enqueue(sentenceTerm);
+                    q.Enqueue(word);
                 }
                 for (int qIndex = 0; qIndex < (q.Count() - 1); qIndex++)
                 {

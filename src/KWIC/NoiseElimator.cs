@@ -10,7 +10,7 @@ namespace KWIC
         public List<List<string>> getNECS(List<string> TCSS)
         {
             List<string> netcss = new List<string>();
-            List<string> randomString = new List<string>();
+            List<string> eliminatedShifts = new List<string>();
             List<List<string>> masterSentenceHolder = new List<List<string>>();
 
             for (int s = 0; s < TCSS.Count(); s++)
@@ -54,12 +54,12 @@ namespace KWIC
                     generatedSentence[0].Equals("THE")
                     )
                 {
-                    randomString.Add(TCSS[s]);
+                    eliminatedShifts.Add(TCSS[s]);
                 }
             }
             //end removing "of" , "the" , "a" ,
             masterSentenceHolder.Add(netcss);
-            masterSentenceHolder.Add(randomString);
+            masterSentenceHolder.Add(eliminatedShifts);
             return masterSentenceHolder;
         }
     }

@@ -144,20 +144,20 @@ namespace SyveTec
 
         private List<string> getANECS(string id1, string id2, string id3)
         {
-            string ANECS = "";
+            string sentence = "";
 
             //process data
             if (id1.Count() > 0 && id2.Count() > 0 && id3.Count() > 0)
             {
-                ANECS = id1.TrimStart().TrimEnd() + ' ' + id2.TrimStart().TrimEnd() + ' ' + id3.TrimStart().TrimEnd();
+                sentence = id1.TrimStart().TrimEnd() + ' ' + id2.TrimStart().TrimEnd() + ' ' + id3.TrimStart().TrimEnd();
             }
             if (id1.Count() > 0 && id2.Count() > 0 && id3.Count() == 0)
             {
-                ANECS = id1.TrimStart().TrimEnd() + ' ' + id2.TrimStart().TrimEnd();
+                sentence = id1.TrimStart().TrimEnd() + ' ' + id2.TrimStart().TrimEnd();
             }
             if (id1.Count() > 0 && id2.Count() == 0 && id3.Count() == 0)
             {
-                ANECS = id1.TrimStart().TrimEnd();
+                sentence = id1.TrimStart().TrimEnd();
             }
 
             List<string> sentenceBlock = new List<string>();
@@ -170,9 +170,9 @@ namespace SyveTec
             NoiseElimator noiseElimination = new NoiseElimator();
             Alphabetizer alphabetizer = new Alphabetizer();
 
-            sentenceBlock.Add(ANECS);
+            sentenceBlock.Add(sentence);
 
-            displaySentence(ANECS);
+            displaySentence(sentence);
 
             //start circular shift
             splitList = circularShift.getCS(sentenceBlock);
